@@ -282,7 +282,7 @@ public class GUIMainMenuManager : MonoBehaviour
         {
             switch (phase)
             {
-                case TouchPhaseEnum.Began:
+                case TouchPhaseEnum.BEGAN:
                     Ray localRay = Camera.main.ScreenPointToRay(TouchManager.getPosition);
                     if (Physics.Raycast(localRay, out hit))
                     {
@@ -385,6 +385,12 @@ public class GUIMainMenuManager : MonoBehaviour
         iTween.MoveTo(PlayBackgroundButton, iTween.Hash("position", new Vector3(2.276600f, PlayBackgroundButton.transform.position.y, PlayBackgroundButton.transform.position.z), "time", 4f));
         iTween.MoveTo(GravityTitle, iTween.Hash("position", new Vector3(-2.576339f, GravityTitle.transform.position.y, GravityTitle.transform.position.z), "time", 2f));
         iTween.MoveTo(SheepTitle, iTween.Hash("position", new Vector3(9.233617f, SheepTitle.transform.position.y, SheepTitle.transform.position.z), "time", 2f));
+        // The success screen's Scores button lands on the world screen, as the Play button does.
+        if (goToScoresMenu)
+        {
+            goToScoresMenu = false;
+            onPressedPlayButton();
+        }
         // Runs after the intro moves are started, dropping the icons 2 and 4 seconds in.
         StartCoroutine(applyGravityToSocialIcons());
     }

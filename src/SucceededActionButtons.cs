@@ -68,7 +68,7 @@ public class SucceededActionButtons : MonoBehaviour {
 
 			switch(touchPhaseType){
 			// Only a finished touch acts, so one tap fires a button once.
-			case TouchPhaseEnum.Ended:
+			case TouchPhaseEnum.ENDED:
 				ray=Camera.main.ScreenPointToRay(TouchManager.getPosition);
 				if(Physics.Raycast(ray,out hit)){
 
