@@ -45,9 +45,10 @@ public class LevelPersistance
 	
 	public PlayerRecord LoadLevel ()
 	{
+		FileStream file = null;
 		try {
 			Debug.Log(" in load level: " + path + "/" + dataFileName);
-			FileStream file = File.OpenRead (path + "/" + dataFileName);
+			file = File.OpenRead (path + "/" + dataFileName);
 			PlayerRecord data = null;
 
 			// Decides what serialization to use, XML or Binary
@@ -70,6 +71,11 @@ public class LevelPersistance
 		} catch (Exception e) {
 			Debug.Log(e.ToString());
 			return null;
+		} finally {
+			// An unreadable file must not stay open, or the next SaveLevel cannot write it.
+			if (file != null) {
+				file.Close ();
+			}
 		}
 	}
 

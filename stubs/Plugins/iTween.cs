@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour
 
 	string kind;
 	Hashtable args;
-	float duration, delay, elapsed, lastRealTime;
+	float duration, delay, elapsed, lastRealTime, applied;
 	EaseType easeType;
 	LoopType loopType;
 	bool begun, unscaled;
@@ -140,7 +140,7 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		Apply(1f);
-		elapsed = 0f;
+		elapsed = applied = 0f;
 		if (loopType == LoopType.pingPong)
 		{
 			Vector3 back = from;
@@ -181,8 +181,12 @@ public class iTween : MonoBehaviour
 				transform.position = path == null ? Vector3.Lerp(from, to, p) : OnPath(p);
 				break;
 			case "rotate":
-			case "rotateBy":
 				transform.rotation = Quaternion.Euler(from + (to - from) * p);
+				break;
+			case "rotateBy":
+				// By steps, so that other turns made meanwhile are kept.
+				transform.Rotate((to.x - from.x) * (p - applied), (to.y - from.y) * (p - applied), (to.z - from.z) * (p - applied), Space.World);
+				applied = p;
 				break;
 			case "scale":
 				transform.localScale = Vector3.Lerp(from, to, p);
