@@ -22,8 +22,11 @@ public class MenuTests : GameTest
 		Assert.Equal("Level", Find("LevelButton_2").renderer.material.name);
 		Assert.Equal("LevelBlocked", Find("LevelButton_3").renderer.material.name);
 		Tap("LevelButton_2");
-		Player.Run(2.5f);
+		Player.Run(1.5f);
 		Assert.Equal("level_1_2", Application.loadedLevelName);
+		Assert.NotNull(Find("AutoFade"));
+		Player.Run(1f);
+		Assert.Null(Find("AutoFade"));
 	}
 
 	[Fact]
