@@ -13,6 +13,12 @@ public class SuccessTests : GameTest
 		Enter("MainSphere", "Goal_2");
 	}
 
+	static void OnSuccessScreen(string level)
+	{
+		Succeed(level);
+		Player.Run(6f);
+	}
+
 	static string SaveFile { get { return Path.Combine(Application.persistentDataPath, "savedData.dat"); } }
 
 	[Fact]
@@ -76,21 +82,18 @@ public class SuccessTests : GameTest
 	[Fact]
 	public void SuccessButtonsSaveThenGoOnRestartOrShowTheScores()
 	{
-		Succeed("level_1_1");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_1");
 		Tap("SuccededNextButton");
 		Player.Run(1.5f);
 		Assert.Equal("level_1_2", Application.loadedLevelName);
 		Assert.True(File.Exists(SaveFile));
-		Succeed("level_1_2");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_2");
 		Tap("SuccededRestartButton");
 		Player.Run(1.5f);
 		Assert.Equal("level_1_2", Application.loadedLevelName);
 		Assert.False(SucceedLevelGUI.succeeded);
 		Assert.True(new LevelPersistance().LoadLevel().worldRecords[1].levels.ContainsKey(2));
-		Succeed("level_1_2");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_2");
 		Tap("SuccededScoresButton");
 		Player.Run(4f);
 		Assert.Equal("mainMenu", Application.loadedLevelName);
@@ -101,8 +104,7 @@ public class SuccessTests : GameTest
 	[Fact]
 	public void NextOnAWorldsLastLevelSlidesInTheEndWorldPanel()
 	{
-		Succeed("level_1_3");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_3");
 		Tap("SuccededNextButton");
 		Player.Run(2.5f);
 		Assert.Equal("level_1_3", Application.loadedLevelName);
@@ -115,8 +117,7 @@ public class SuccessTests : GameTest
 	[Fact]
 	public void TheHappySheepShakesThenRestsThreeSeconds()
 	{
-		Succeed("level_1_1");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_1");
 		FieldInfo authorized = typeof(SucceededActionButtons).GetField("authorizeToClickOnSheep", BindingFlags.NonPublic | BindingFlags.Instance);
 		SucceededActionButtons buttons = Find("SucceededPanel").GetComponent<SucceededActionButtons>();
 		Vector3 scale = Find("TouchableMainShere").transform.localScale;
@@ -133,8 +134,7 @@ public class SuccessTests : GameTest
 	[Fact]
 	public void EndDemoButtonsOpenTheStoreAndGoBack()
 	{
-		Succeed("level_1_1");
-		Player.Run(6f);
+		OnSuccessScreen("level_1_1");
 		Find("EndDemoPanel").transform.position = new Vector3(0f, 4f, -4.8f);
 		SucceededActionButtons.EndDemoPanelDisplayed = true;
 		Tap("EndDemoPlayButton");
