@@ -10,10 +10,11 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly StringWriter log = new StringWriter();
 	readonly TextWriter stdout = Console.Out;
+	readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
 	protected GameTest()
 	{
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
 		Player.Reset();
 		UICommon.isPaused = SucceedLevelGUI.succeeded = FailLevelGUI.failed = Hell.failed = false;
 		GUIMainMenuManager.goToScoresMenu = SucceededActionButtons.EndDemoPanelDisplayed = false;
@@ -21,7 +22,11 @@ public abstract class GameTest : IDisposable
 		new LevelManagement();
 	}
 
-	public void Dispose() { Console.SetOut(stdout); }
+	public void Dispose()
+	{
+		Console.SetOut(stdout);
+		if (Directory.Exists(folder)) Directory.Delete(folder, true);
+	}
 
 	protected static void Load(string scene)
 	{
