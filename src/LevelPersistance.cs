@@ -66,7 +66,6 @@ public class LevelPersistance
 					break;
 			}
 
-			file.Close ();
 			return data;
 		} catch (Exception e) {
 			Debug.Log(e.ToString());
