@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the base of every engine object, with
 // Unity's null rule for destroyed objects, Destroy, Instantiate and DontDestroyOnLoad.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -9,7 +8,7 @@ namespace UnityEngine
 	public class Object
 	{
 		string m_Name = "";
-		internal bool destroyed, pendingDestroy;
+		internal bool destroyed;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
@@ -28,7 +27,7 @@ namespace UnityEngine
 		/// <summary>Removes the object at the end of the frame: a GameObject with its children and components.</summary>
 		public static void Destroy(Object obj)
 		{
-			if (obj) { obj.pendingDestroy = true; Player.destroyQueue.Add(obj); }
+			if (obj) Player.destroyQueue.Add(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
