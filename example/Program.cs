@@ -6,6 +6,8 @@
 //   enter A B     A's collider enters B's: both get OnTriggerEnter
 //   show NAME     position, active, text and material of the object
 //   hud           the OnGUI labels of the last frame
+// A line it can't carry out (an unknown command or key, a missing word, object or collider) says
+// why and does nothing else.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -25,13 +27,29 @@ public static class Program
 	{
 		Console.WriteLine("> " + line);
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		int needed = words[0] == "enter" ? 3 : Array.IndexOf(new[] { "tap", "key", "wait", "show" }, words[0]) >= 0 ? 2 : 1;
+		if (words.Length < needed)
+		{
+			Console.WriteLine(words[0] + ": too few words, it needs " + (needed - 1));
+			return;
+		}
+		float seconds;
 		switch (words[0])
 		{
 			case "tap": Tap(words[1]); break;
-			case "key": Player.PressKey(KeyCode.Escape); Player.Frame(); break;
-			case "wait": Player.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+			case "key":
+				if (words[1] != "escape") { Console.WriteLine("unknown key: " + words[1]); break; }
+				Player.PressKey(KeyCode.Escape);
+				Player.Frame();
+				break;
+			case "wait":
+				if (float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Player.Run(seconds);
+				else Console.WriteLine("wait: not a number of seconds: " + words[1]);
+				break;
 			case "enter":
-				Player.Enter(Find(words[1]), Find(words[2]));
+				GameObject a = FindCollider(words[1]), b = a ? FindCollider(words[2]) : null;
+				if (!b) break;
+				Player.Enter(a, b);
 				Player.Frame();
 				break;
 			case "show": Show(words[1]); break;
@@ -57,6 +75,13 @@ public static class Program
 		GameObject go = GameObject.Find(name);
 		if (!go) Console.WriteLine(name + ": no such active object");
 		return go;
+	}
+
+	static GameObject FindCollider(string name)
+	{
+		GameObject go = Find(name);
+		if (go && !go.collider) Console.WriteLine(name + ": has no collider");
+		return go && go.collider ? go : null;
 	}
 
 	static void Show(string name)

@@ -152,7 +152,7 @@ public static class Scenes
 		failGUI.levelInstance = levelInstance;
 		Button("FailedHomeButton", -3f, -5f, 0f, failedPanel);
 		Button("FailedRestartButton", 3f, -5f, 0f, failedPanel);
-		Obj("PausePanel", 36f, 0f, -5f);
+		Button("PlayButton", 0f, 0f, -0.5f, Obj("PausePanel", 36f, 0f, -5f));
 
 		GameObject ui = Obj("UICommon", 0f, 0f, 0f);
 		UICommon common = ui.AddComponent<UICommon>();

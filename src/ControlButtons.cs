@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// class for the restart and next level control buttons
+// class for the restart and next level control buttons, and the pause panel's play button
 public class ControlButtons : MonoBehaviour 
 {
 	void Update () 
@@ -29,6 +29,10 @@ public class ControlButtons : MonoBehaviour
 							case "ControlNextButton" :
 							// The next level is the next scene index in the build order.
 							AutoFade.LoadLevel(Application.loadedLevel + 1, 0.2f, 0.2f, Color.black);
+							break;
+							
+							case "PlayButton" :
+							UICommon.onPlay();
 							break;
 						}
 					}

@@ -136,6 +136,13 @@ public class UICommon : MonoBehaviour {
 		isPlayButtonPressed = false;
 		Time.timeScale = 0;
 	}
+
+	public static void onPlay() {
+		meshRenderer.enableDrawing = true;
+		isPaused = false;
+		isPlayButtonPressed = true;
+		Time.timeScale = 1;
+	}
 	void Update () {
 
 		if(numberOfGoals == eatenGoals)

@@ -19,6 +19,12 @@ public class LevelTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		Player.Run(2.5f);
 		AssertNear(1.914185f, Find("PausePanel").transform.position.x);
+		float paused = UICommon.scoreValue, clock = Time.timeSinceLevelLoad;
+		Tap("PlayButton");
+		Player.Run(2.5f);
+		AssertNear(clock + 2.5f, Time.timeSinceLevelLoad, 0.1f);
+		AssertNear(paused - 12f, UICommon.scoreValue, 1f);
+		AssertNear(36.0072f, Find("PausePanel").transform.position.x);
 	}
 
 	[Fact]
