@@ -80,8 +80,9 @@ public static class Program
 	static GameObject FindCollider(string name)
 	{
 		GameObject go = Find(name);
-		if (go && !go.collider) Console.WriteLine(name + ": has no collider");
-		return go && go.collider ? go : null;
+		if (!go || go.collider) return go;
+		Console.WriteLine(name + ": has no collider");
+		return null;
 	}
 
 	static void Show(string name)
