@@ -8,7 +8,7 @@ public class BombExplosion : MonoBehaviour
 
 	void Start () 
 	{
-		// get packed sprite so as to play explode animation
+		// the prefab's packed sprite; OnTriggerEnter plays the explode animation on the clone's own
 		packedSprite = Explode.GetComponent("PackedSprite") as PackedSprite;
 	}
 	
@@ -20,7 +20,7 @@ public class BombExplosion : MonoBehaviour
 		{
 			// add explosion force to the main sphere if main sphere enters into the bomb explosion range
 			// and also destroy the box which bomb is fixed inside it
-			Instantiate(Explode, gameObject.transform.position, Quaternion.Euler(270, 0, 0));
+			packedSprite = (Instantiate(Explode, gameObject.transform.position, Quaternion.Euler(270, 0, 0)) as GameObject).GetComponent("PackedSprite") as PackedSprite;
 			packedSprite.PlayAnim("Explode");
 			// Radius 0 applies the full force regardless of distance.
 			hit.rigidbody.AddExplosionForce(1500, transform.position, 0, 0);

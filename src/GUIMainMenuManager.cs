@@ -296,7 +296,8 @@ public class GUIMainMenuManager : MonoBehaviour
                             displayLevelsForWorld(selectedWorld);
 
                         }
-                        if (localTag.Contains(LEVEL_BUTTON_PREFIX))
+                        // A level that Awake marked blocked does not load.
+                        if (localTag.Contains(LEVEL_BUTTON_PREFIX) && hit.collider.gameObject.renderer.sharedMaterial != worldsAndLevelsInformation.Worlds[selectedWorld - 1].LevelBlockedMaterial)
                         {
                             selectedLevel = Int32.Parse(localTag.Split("_".ToCharArray())[1]);
                             // The scene name is built from the last tapped world and this level,

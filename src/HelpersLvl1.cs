@@ -7,9 +7,6 @@ public class HelpersLvl1 : MonoBehaviour {
 	public GameObject advice1, advice2, hand;	
 
 	void Update() {
-		// Called every frame, not once, so advice1 is sent towards x -2.887849 again on each
-		// frame.
-		iTween.MoveTo(advice1, iTween.Hash("position", new Vector3(-2.887849f, advice1.transform.position.y, advice1.transform.position.z), "time", 4f));
 		TouchPhaseEnum touchPhaseEnum;
 		if(TouchManager.GetTouchPhase(0, out touchPhaseEnum)) {
 			switch(touchPhaseEnum) {
@@ -22,6 +19,7 @@ public class HelpersLvl1 : MonoBehaviour {
 	}
 
 	private void Start() {
+		iTween.MoveTo(advice1, iTween.Hash("position", new Vector3(-2.887849f, advice1.transform.position.y, advice1.transform.position.z), "time", 4f));
 	}
 
 	private void onFirstAdviceFinishedMoving() {

@@ -45,6 +45,7 @@ public class SheepBehavior : MonoBehaviour {
 		// Any nonzero speed, however small, counts as moving and wakes the hero.
 		if(gameObject.rigidbody.velocity.magnitude > 0){
 			isSleeping = false;
+			currentTimerForSleeping = timeBeforeSleeping;
 			gameObject.renderer.material = normalSheepFace;
 								
 				}

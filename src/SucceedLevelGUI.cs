@@ -219,7 +219,7 @@ public class SucceedLevelGUI : MonoBehaviour
 		
 		if(succeededMovePanel){
 			iTween.MoveTo (go_controlRestart,iTween.Hash("position",new Vector3(go_controlRestart.transform.position.x,15,go_controlRestart.transform.position.z),"time",3f));
-			iTween.MoveTo (go_controlNext,iTween.Hash("position",new Vector3(go_controlRestart.transform.position.x,-7,go_controlRestart.transform.position.z),"time",3f));
+			iTween.MoveTo (go_controlNext,iTween.Hash("position",new Vector3(go_controlNext.transform.position.x,-7,go_controlNext.transform.position.z),"time",3f));
 
 			// When the panel drop finishes, the oncomplete callback sets
 			// TopScorePanelFinishedMoving, one of the conditions Update waits for.

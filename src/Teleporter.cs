@@ -29,7 +29,7 @@ public class Teleporter : MonoBehaviour {
 	void OnTriggerExit(Collider col){
 		Debug.Log("on trigger exit");
 		if(col.gameObject.rigidbody!=null && col.gameObject.collider!=null  ){
-			destination.teleported=false;
+			teleported=false;
 		}
 		
 	}

@@ -70,7 +70,7 @@ public class WeightInformation : MonoBehaviour {
 			this.gameObject.transform.localScale = this.gameObject.transform.localScale * MAXIMUM_WEIGHT_FOR_SCALING / WEIGHT_FACTOR;
 		}
 
-		if(weight < MAXIMUM_WEIGHT_FOR_SCALING && weight > MINIMUM_WEIGHT_FOR_SCALING)
+		if(weight <= MAXIMUM_WEIGHT_FOR_SCALING && weight >= MINIMUM_WEIGHT_FOR_SCALING)
 		{
 			this.gameObject.transform.localScale = this.gameObject.transform.localScale * weight / WEIGHT_FACTOR;
 		}

@@ -52,7 +52,7 @@ public class ComponentTests : GameTest
 		Assert.True(bar.transform.rotation.eulerAngles.z > 0f);
 		Assert.False(sleeper.rigidbody.IsSleeping());
 		Assert.Equal(-4f, pushed.rigidbody.velocity.x);
-		AssertNear(0.1f, pushed.rigidbody.velocity.y, 0.0001f);
+		Assert.Equal(0f, pushed.rigidbody.velocity.y);
 
 		ball.rigidbody.velocity = new Vector3(0f, -4f, 0f);
 		Player.Collide(ball, Body("Trampoline", 0f, -5f).AddComponent<Trampoline>().gameObject);
@@ -63,6 +63,7 @@ public class ComponentTests : GameTest
 		to.destination = from;
 		Player.Enter(ball, from.gameObject);
 		Assert.Equal(to.transform.position, ball.transform.position);
+		Player.Exit(ball, from.gameObject);
 		Player.Enter(ball, to.gameObject);
 		Assert.Equal(to.transform.position, ball.transform.position);
 
@@ -79,8 +80,7 @@ public class ComponentTests : GameTest
 		Player.Enter(sheep, bomb);
 		Player.Frame();
 		Assert.Null(GameObject.Find("Box"));
-		Assert.NotNull(GameObject.Find("Explode(Clone)"));
-		Assert.Equal("Explode", explode.GetComponent<PackedSprite>().playingAnimation);
+		Assert.Equal("Explode", GameObject.Find("Explode(Clone)").GetComponent<PackedSprite>().playingAnimation);
 		Assert.True(sheep.rigidbody.velocity.x < 0f);
 
 		Tap("Engrenage");
@@ -160,6 +160,7 @@ public class ComponentTests : GameTest
 		o[7].AddComponent<HelpersLvl3_6>();
 		Player.Run(4.1f);
 		AssertNear(-2.887849f, o[0].transform.position.x);
+		Assert.Empty(o[0].GetComponents<iTween>());
 		Assert.Equal(6f, o[2].transform.position.y);
 		Assert.Equal(new Vector3(4f, 0f, 0f), o[5].transform.position);
 		Assert.Equal(new Vector3(-16.3409f, -2.23f, 4.5f), o[6].transform.position);

@@ -21,6 +21,9 @@ public class MenuTests : GameTest
 		Assert.True(Child("LevelButton_1", "3_star").renderer.enabled);
 		Assert.Equal("Level", Find("LevelButton_2").renderer.material.name);
 		Assert.Equal("LevelBlocked", Find("LevelButton_3").renderer.material.name);
+		Tap("LevelButton_3");
+		Player.Run(1.5f);
+		Assert.Equal("mainMenu", Application.loadedLevelName);
 		Tap("LevelButton_2");
 		Player.Run(1.5f);
 		Assert.Equal("level_1_2", Application.loadedLevelName);

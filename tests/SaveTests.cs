@@ -49,7 +49,7 @@ public class SaveTests : GameTest
 	}
 
 	[Fact]
-	public void SerializableDictionaryWritesAndReadsXmlAndRefusesAnEmptyOne()
+	public void SerializableDictionaryWritesAndReadsXmlEvenWhenEmpty()
 	{
 		XmlSerializer serializer = new XmlSerializer(typeof(SerializableDictionary<int, string>));
 		StringWriter xml = new StringWriter();
@@ -59,10 +59,15 @@ public class SaveTests : GameTest
 		SerializableDictionary<int, string> read = (SerializableDictionary<int, string>)serializer.Deserialize(new StringReader(xml.ToString()));
 		Assert.Equal("two", read[2]);
 		Assert.Equal(2, read.Count);
+		WorldRecord emptyWorld = new WorldRecord { levels = new SerializableDictionary<int, LevelRecord>() };
+		WorldRecord playedWorld = new WorldRecord { levels = new SerializableDictionary<int, LevelRecord> { { 1, new LevelRecord { Score = 5f } } } };
+		PlayerRecord record = new PlayerRecord { Name = "player", worldRecords = new SerializableDictionary<int, WorldRecord> { { 1, emptyWorld }, { 2, playedWorld } } };
+		serializer = new XmlSerializer(typeof(PlayerRecord));
 		xml = new StringWriter();
-		serializer.Serialize(xml, new SerializableDictionary<int, string>());
-		Exception refused = Assert.Throws<InvalidOperationException>(() => serializer.Deserialize(new StringReader(xml.ToString())));
-		Assert.Contains("Starting element Int32String not found.", refused.InnerException.Message);
+		serializer.Serialize(xml, record);
+		PlayerRecord readRecord = (PlayerRecord)serializer.Deserialize(new StringReader(xml.ToString()));
+		Assert.Empty(readRecord.worldRecords[1].levels);
+		Assert.Equal(5f, readRecord.worldRecords[2].levels[1].Score);
 	}
 
 	[Fact]

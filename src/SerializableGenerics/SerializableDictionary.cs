@@ -61,11 +61,15 @@ namespace SerializableGenerics {
 			// Must match the name WriteXml uses, or no entries are recognised on read.
 			string keyValuePairName = SerializableGenerics.GetKeyValuePairName (m_tKey, m_tValue);
 			
+			// An empty dictionary is written as an empty wrapper element, with no pairs to read.
+			if (reader.IsEmptyElement) {
+				reader.Read ();
+				return;
+			}
 			// Steps into the wrapper element that XmlSerializer placed around the dictionary.
 			reader.ReadStartElement ();
 			reader.MoveToContent ();
-			// An empty dictionary is rejected: WriteXml writes no pair elements for it, so reading
-			// that output back throws here.
+			// A wrapper whose content does not start with a pair is rejected.
 			if (!reader.IsStartElement (keyValuePairName)) {
 				throw new XmlException ("Starting element " + keyValuePairName + " not found.");
 			}
