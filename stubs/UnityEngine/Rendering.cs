@@ -16,7 +16,7 @@ namespace UnityEngine
 			set { m_Materials = (Material[])m_Materials.Clone(); m_Materials[0] = value; }
 		}
 
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material sharedMaterial { get { return material; } }
 		public Material[] materials { get { return m_Materials; } set { m_Materials = value; } }
 	}
 
