@@ -14,7 +14,7 @@ public class ControlButtons : MonoBehaviour
 				// on touch/click begin method
 				case TouchPhaseEnum.BEGAN :
 					RaycastHit hit;
-					Ray ray = Camera.main.ScreenPointToRay((Vector3)TouchManager.getPosition);
+					Ray ray = Camera.main.ScreenPointToRay(TouchManager.getPosition);
 					// check collision at ray casting point
 					if (Physics.Raycast(ray, out hit))
 					{

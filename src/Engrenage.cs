@@ -21,7 +21,7 @@ public class Engrenage : MonoBehaviour {
 				//	on touch/click began
 				case TouchPhaseEnum.BEGAN :
 					RaycastHit hit;
-					Ray ray = Camera.main.ScreenPointToRay((Vector3)TouchManager.getPosition);
+					Ray ray = Camera.main.ScreenPointToRay(TouchManager.getPosition);
 
 					if (Physics.Raycast(ray, out hit))
 					{

@@ -29,7 +29,7 @@ public class FailLevelGUI : MonoBehaviour
 				//	on touch/click began
 				case TouchPhaseEnum.BEGAN :
 					RaycastHit hit;
-					Ray ray = Camera.main.ScreenPointToRay((Vector3)TouchManager.getPosition);
+					Ray ray = Camera.main.ScreenPointToRay(TouchManager.getPosition);
 
 					if (Physics.Raycast(ray, out hit))
 					{

@@ -336,7 +336,7 @@ public class SucceedLevelGUI : MonoBehaviour
 		if(succeeded){
 			t += Time.deltaTime;
 			// Lerp clamps t to 1, so the text stays at the full total after the count-up ends.
-			go_TotalScore.GetComponent<TextMesh>().text = "Score: "+System.Math.Round((double)Mathf.Lerp(0,totalScoreLevel, t/interpolateScoreDuration),1);
+			go_TotalScore.GetComponent<TextMesh>().text = "Score: "+System.Math.Round(Mathf.Lerp(0,totalScoreLevel, t/interpolateScoreDuration),1);
 
 		}
 

@@ -27,7 +27,7 @@ public static class TouchManager
 		{
 			Touch touch = Input.GetTouch(index);
 			position = touch.position;
-			phase = (TouchPhaseEnum)(int)touch.phase;
+			phase = (TouchPhaseEnum)touch.phase;
 			return true;
 		}
 		if(index != 0 || Input.touchCount > 0)

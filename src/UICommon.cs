@@ -107,9 +107,9 @@ public class UICommon : MonoBehaviour {
 				GUILayout.Label (TimeIcon);
 			// Once the level ends, show the frozen finish time, not the running clock.
 			if(SucceedLevelGUI.succeeded || FailLevelGUI.failed)
-				GUILayout.Label (System.Math.Round((double)timeFinished, 1) + "s", timeStyle);
+				GUILayout.Label (System.Math.Round(timeFinished, 1) + "s", timeStyle);
 			else
-				GUILayout.Label (System.Math.Round((double)Time.timeSinceLevelLoad, 1) + "s", timeStyle);
+				GUILayout.Label (System.Math.Round(Time.timeSinceLevelLoad, 1) + "s", timeStyle);
 			GUILayout.EndHorizontal();
 		  		
 			GUILayout.BeginHorizontal();
