@@ -5,11 +5,11 @@ public class ControlButtons : MonoBehaviour
 {
 	void Update () 
 	{	
-		TouchPhaseEnum touchOutPutVariale;
+		TouchPhaseEnum touchPhaseEnum;
 		// when user touches the restart or next button, the matching level is loaded
-		if(TouchManager.GetTouchPhase(0, out touchOutPutVariale))
+		if(TouchManager.GetTouchPhase(0, out touchPhaseEnum))
 		{
-			switch(touchOutPutVariale)
+			switch(touchPhaseEnum)
 			{
 				// on touch/click begin method
 				case TouchPhaseEnum.BEGAN :

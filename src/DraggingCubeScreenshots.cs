@@ -27,10 +27,10 @@ public class DraggingCubeScreenshots : MonoBehaviour {
 		if(SucceededActionButtons.EndDemoPanelDisplayed)
 		{
 			onStartRotatingCube();
-			TouchPhaseEnum touchOutPutVariale;
-			if(TouchManager.GetTouchPhase(0, out touchOutPutVariale))
+			TouchPhaseEnum touchPhaseEnum;
+			if(TouchManager.GetTouchPhase(0, out touchPhaseEnum))
 			{
-				switch(touchOutPutVariale)
+				switch(touchPhaseEnum)
 				{
 					//	on touch/click began
 					case TouchPhaseEnum.BEGAN :

@@ -21,10 +21,10 @@ public class FailLevelGUI : MonoBehaviour
 	
 	void Update ()
 	{
-		TouchPhaseEnum touchOutPutVariale;
-		if(TouchManager.GetTouchPhase(0, out touchOutPutVariale))
+		TouchPhaseEnum touchPhaseEnum;
+		if(TouchManager.GetTouchPhase(0, out touchPhaseEnum))
 		{
-			switch(touchOutPutVariale)
+			switch(touchPhaseEnum)
 			{
 				//	on touch/click began
 				case TouchPhaseEnum.BEGAN :
