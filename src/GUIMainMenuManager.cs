@@ -288,18 +288,18 @@ public class GUIMainMenuManager : MonoBehaviour
                     {
                         // This matches on the object's name, not its tag, so the collider must sit
                         // on the named button itself.
-                        string localTag = hit.collider.gameObject.name;
+                        string localName = hit.collider.gameObject.name;
                         
-                        if(localTag.Contains(WORLD_BUTTON_PREFIX))
+                        if(localName.Contains(WORLD_BUTTON_PREFIX))
                         {
-                            selectedWorld = Int32.Parse(localTag.Split("_".ToCharArray())[1]);
+                            selectedWorld = Int32.Parse(localName.Split("_".ToCharArray())[1]);
                             displayLevelsForWorld(selectedWorld);
 
                         }
                         // A level that Awake marked blocked does not load.
-                        if (localTag.Contains(LEVEL_BUTTON_PREFIX) && hit.collider.gameObject.renderer.sharedMaterial != worldsAndLevelsInformation.Worlds[selectedWorld - 1].LevelBlockedMaterial)
+                        if (localName.Contains(LEVEL_BUTTON_PREFIX) && hit.collider.gameObject.renderer.sharedMaterial != worldsAndLevelsInformation.Worlds[selectedWorld - 1].LevelBlockedMaterial)
                         {
-                            selectedLevel = Int32.Parse(localTag.Split("_".ToCharArray())[1]);
+                            selectedLevel = Int32.Parse(localName.Split("_".ToCharArray())[1]);
                             // The scene name is built from the last tapped world and this level,
                             // for example "level_2_7".
                             AutoFade.LoadLevel("level_" + selectedWorld + "_" + selectedLevel, 1, 1, Color.black);
