@@ -23,17 +23,17 @@ public class MovingCloud : MonoBehaviour
 	void Update () 
 	{
 		  // move the cloud towards the end point
-		  restartMakeMoveObject();
+		  moveTowardsEnd();
 		  //if cloud reaches end point, then reset it 
 		  if(transform.position.Equals(end))
 		  {
 		  	gameObject.transform.position = start;
 			lerpPosition = 0;
-			restartMakeMoveObject();
+			moveTowardsEnd();
 		  }
 	}
 	
-	void restartMakeMoveObject()
+	void moveTowardsEnd()
 	{
 		// lerpTime, i.e., the time in which the cloud will reach end point
 		// lerpPosition , i.e., the position at that time
