@@ -6,12 +6,6 @@ public class BombExplosion : MonoBehaviour
 	private PackedSprite packedSprite;
 	public GameObject Explode;
 
-	void Start () 
-	{
-		// the prefab's packed sprite; OnTriggerEnter plays the explode animation on the clone's own
-		packedSprite = Explode.GetComponent("PackedSprite") as PackedSprite;
-	}
-	
 	void OnTriggerEnter (Collider hit) 
 	{
 		Debug.Log("on trigger enter" + hit.rigidbody);
